@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using VALRELIO.Services.Preference.Model;
 using VALRELIO.Services.Preference.DAL;
-using VALRELIO.Services.BLL;
 
 namespace VALRELIO.Services.Preference.Bll
 {

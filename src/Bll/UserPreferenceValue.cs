@@ -1,6 +1,5 @@
 using VALRELIO.Services.Preference.Model;
 using VALRELIO.Services.Preference.DAL;
-using VALRELIO.Services.BLL;
 
 namespace VALRELIO.Services.Preference.Bll
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VALRELIO.Services.BLL;
 using VALRELIO.Services.Preference.Model;
 using System.Data;
 using VALRELIO.Services.Lang;
