@@ -13,10 +13,11 @@ namespace VALRELIO.Services.Preference
     {
 
         /// <summary>
-        /// Replaced in the constructor by the lookup result, which may be null; every member below
-        /// checks it before use.
+        /// The user and section given to the constructor; a user with no stored value yet keeps
+        /// them too, so that a first value can be stored.
         /// </summary>
-        private UserPreferenceInfo _UserPref = new UserPreferenceInfo();
+        string _UserID;
+        string _SectionID;
         /// <summary>
         /// A single reused instance: each SetValue call overwrites all three fields before the
         /// save, so no value carries over between calls.
@@ -30,9 +31,8 @@ namespace VALRELIO.Services.Preference
         /// <param name="sectionID">栏目ID</param>
         public LocalUserPreference(String userID, String sectionID)
         {
-            // If the lookup finds nothing, SectionID and UserID fall back to empty strings and
-            // SetValue returns false.
-            _UserPref = Bll.UserPreference.GetUserPreferenceBySectionID(userID, sectionID);
+            _UserID = userID;
+            _SectionID = sectionID;
         }
 
         /// <summary>
@@ -40,15 +40,7 @@ namespace VALRELIO.Services.Preference
         /// </summary>
         public string SectionID
         {
-            get
-            {
-                if (_UserPref != null)
-                {
-                    return _UserPref.SectionID;
-                }
-                return "";
-            }
-            
+            get { return _SectionID; }
         }
 
         /// <summary>
@@ -56,14 +48,7 @@ namespace VALRELIO.Services.Preference
         /// </summary>
         public string UserID
         {
-            get
-            {
-                if (_UserPref != null)
-                {
-                    return _UserPref.UserID;
-                }
-                return "";
-            }
+            get { return _UserID; }
         }
 
         /// <summary>
@@ -73,8 +58,6 @@ namespace VALRELIO.Services.Preference
         /// <returns>偏好值</returns>
         public String GetValue(String preferenceKey)
         {
-            // Uses the properties rather than the field, so a missing user preference queries with
-            // empty user and section IDs instead of throwing.
             return Bll.UserPreferenceValue.GetUserPreferenceValue(this.UserID,this.SectionID,preferenceKey);
         }
 
@@ -102,17 +85,17 @@ namespace VALRELIO.Services.Preference
         /// <param name="value">偏好值</param>
         public bool SetValue(String preferenceKey, String value)
         {
-            // Looks up the preference by section and key only, with no user ID, and reads its
-            // UserID below to choose between insert and update.
+            // Looks up the section's definition of the key; which user's values it joins does not
+            // matter, only its PreferenceGuid is used.
             UserPreferenceInfo userpref = Bll.UserPreference.GetSingleUserPreferenceInfoBySectionIDandKey(this.SectionID, preferenceKey);
-            if (this._UserPref != null)
+            if (userpref != null)
             {
                 _UserPrefValue.PreferenceGuid = userpref.PreferenceGuid;
                 _UserPrefValue.PreferenceValue = value;
                 _UserPrefValue.UserId = UserID;
-                // An empty UserID on the looked-up row means no stored value for it yet, so a new
-                // row is inserted; any other value updates the existing row.
-                if (userpref.UserID == "")
+                // Without a stored value of this user for the preference a new row is inserted;
+                // otherwise this user's row is updated.
+                if (Bll.UserPreferenceValue.GetUserAllPreferenceValue(UserID, userpref.PreferenceGuid) == null)
                 {
                     return Bll.UserPreferenceValue.Insert(_UserPrefValue);
                 }
@@ -122,7 +105,7 @@ namespace VALRELIO.Services.Preference
                 }
                 
             }
-            // Reached only when the constructor's lookup returned null.
+            // Reached when the section does not define the key.
             return false;
 
         }

@@ -101,8 +101,7 @@ namespace VALRELIO.Services.Preference.Model
         /// </summary>		
         public string UserID
         {
-            // Empty string when the user has no stored value yet, and SetValue relies on that to
-            // choose insert over update.
+            // Empty string when no stored value row was joined.
             get;
             set;
         }
