@@ -271,14 +271,12 @@ namespace VALRELIO.Services.Preference.DAL
        /// <returns>UserPreferenceInfo实例</returns>
        public UserPreferenceInfo GetSingleUserPreferenceInfoByGuidAndKey(string preferenceGuid, string preferenceKey)
        {
-           // Unlike the other reads, F_LANG_ID is bound but never used in the WHERE, so hints in
-           // every language can match and produce extra rows.
            string strSql = "SELECT " +
              "A.F_PREFERENCE_GUID,B.F_VALUE,U.F_PREFERENCE_VALUE,U.F_USER_ID,F_SECTION_ID,F_CATG_GUID,F_PREFERENCE_KEY,F_PREFERENCE_VALUE_TYPE," +
              "F_PREFERENCE_MAX_VALUE,F_PREFERENCE_MIN_VALUE,F_IS_ENUM,F_PREFERENCE_DEFAULT_VALUE FROM " +
              "T_PREF_USER_PREFERENCE A LEFT JOIN  T_LANG_RESSTRING B   ON A.F_PREFERENCE_GUID=B.F_STRINGID and  B.F_RESDOMAIN_ID=:F_RESDOMAIN_ID" +
              "  LEFT JOIN   T_PREF_USER_PREFERENCE_VALUE U ON A.F_PREFERENCE_GUID= U.F_PREFERENCE_GUID" +
-             "   where A.F_PREFERENCE_GUID =:F_PREFERENCE_GUID and F_PREFERENCE_KEY=:F_PREFERENCE_KEY";
+             "   where A.F_PREFERENCE_GUID =:F_PREFERENCE_GUID and F_PREFERENCE_KEY=:F_PREFERENCE_KEY and F_LANG_ID=:F_LANG_ID";
            UserPreferenceInfo info = DB.ExecuteAndGetInstance(strSql,
 
                new RecordMapper<UserPreferenceInfo>(GetInfoByReader),
