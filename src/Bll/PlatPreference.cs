@@ -59,8 +59,7 @@ namespace VALRELIO.Services.Preference.Bll
 		{
 			// Unlike the string overload above, this returns null when nothing matches, so callers
 			// must check.
-			PlatPreferenceInfo info = PlatDal.GetSinglePlatPreferenceInfoBySectionID(sectionID, preferencekey);
-			return info;
+			return PlatDal.GetSinglePlatPreferenceInfoBySectionID(sectionID, preferencekey);
 		}
 
 		/// <summary>

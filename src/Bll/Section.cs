@@ -50,8 +50,7 @@ namespace VALRELIO.Services.Preference.Bll
 			// Loads every section and filters in memory. SingleOrDefault throws if two rows share
 			// the section ID, which can happen if the resource table holds duplicate strings for
 			// one section and language.
-			SectionInfo info = MainDal.GetListResSectionInfo().SingleOrDefault(p=>p.SectionID==sectionID);
-			return info;
+			return MainDal.GetListResSectionInfo().SingleOrDefault(p=>p.SectionID==sectionID);
 		}
 	}
     
