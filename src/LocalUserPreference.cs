@@ -116,21 +116,21 @@ namespace VALRELIO.Services.Preference
         {
             get
             {
-                Dictionary<string, string> dir = new Dictionary<string, string>();
+                Dictionary<string, string> preferences = new Dictionary<string, string>();
                 // Queried again on every read, so two reads can differ if values change in
                 // between.
-                var uses = Bll.UserPreference.GetListUserPreferenceBySectionID(UserID, SectionID);
-                if (uses.Count > 0)
+                var userPreferences = Bll.UserPreference.GetListUserPreferenceBySectionID(UserID, SectionID);
+                if (userPreferences.Count > 0)
                 {
-                    foreach (UserPreferenceInfo u in uses)
+                    foreach (UserPreferenceInfo u in userPreferences)
                     {
                         // Dictionary.Add throws ArgumentException on a duplicate key and
                         // ArgumentNullException on a null key, so each preference key must appear
                         // once and be non-null within a section.
-                        dir.Add(u.PreferenceKey, u.PreferenceValue);
+                        preferences.Add(u.PreferenceKey, u.PreferenceValue);
                     }
                 }
-                return dir;
+                return preferences;
             }
         }
     }
