@@ -329,7 +329,7 @@ namespace VALRELIO.Services.Preference.DAL
            {
                info.PreferenceMinValue = null;
            }
-           // Value type is required; a DBNull here makes Convert.ToInt32 return 0.
+           // Value type is required; a DBNull here makes Convert.ToInt32 throw.
            info.PreferenceValueType = Convert.ToInt32(dr["F_PREFERENCE_VALUE_TYPE"]);
            // Empty when no user value row joined, so an empty UserID signals the default applies.
            info.UserID = dr["F_USER_ID"].ToString();
